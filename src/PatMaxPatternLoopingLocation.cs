@@ -141,6 +141,10 @@ namespace IntegratedVision
             {
                 modelBounds = ((CvsEditableDisplayGraphic)modelRegion).BoundingBox;
 
+                // Growing first to at least the model's size lets the shifts below keep it enclosed.
+                searchRegion.Region.Width = Math.Max(searchRegion.Region.Width, modelBounds.Width);
+                searchRegion.Region.Height = Math.Max(searchRegion.Region.Height, modelBounds.Height);
+
                 // Moving the model into view grows the search region toward it on the left and
                 // top; the search origin moves to the model's left/top edge.
                 if (modelBounds.Left < searchRegion.Region.Location.Column)
@@ -184,17 +188,22 @@ namespace IntegratedVision
                     searchRegion.Region.Location = location;
                 }
 
-                // The shifts above can leave the model wider or taller than the search region;
-                // growing to at least the model's size keeps it enclosed.
-                searchRegion.Region.Width = Math.Max(searchRegion.Region.Width, modelBounds.Width);
-                searchRegion.Region.Height = Math.Max(searchRegion.Region.Height, modelBounds.Height);
-
                 EasyEditRegion.FitRegion(searchRegion);
             }
             else if (currentRegion == searchRegion)
             {
                 // When the search region is being edited, the model is moved instead so it stays
                 // inside the search region.
+
+                // Width and height are clamped first, and only for a plain rectangle; a rotated or
+                // curved model's bounding box differs from its width and height.
+                if ((modelRegion.Region.Angle == .0) && (modelRegion.Region.Curve == .0))
+                {
+                    modelRegion.Region.Width = Math.Min(modelRegion.Region.Width, searchRegion.Region.Width);
+                    modelRegion.Region.Height =
+                        Math.Min(modelRegion.Region.Height, searchRegion.Region.Height);
+                }
+
                 modelBounds = ((CvsEditableDisplayGraphic)modelRegion).BoundingBox;
 
                 if (modelBounds.Left < searchRegion.Region.Location.Column)
@@ -217,9 +226,8 @@ namespace IntegratedVision
                 {
                     CvsImageLocation location = modelRegion.Region.Location;
 
-                    // A model wider than the search region can be moved by both the left and right
-                    // checks, so the final position can still overhang on the left; the size clamp
-                    // below only applies to unrotated, uncurved models.
+                    // Only a rotated or curved model wider than the search region, which the clamp
+                    // above leaves as it is, can be moved by both checks and still overhang.
                     location.Column -=
                         modelBounds.Right - (searchRegion.Region.Location.Column +
                                              searchRegion.Region.Width);
@@ -236,15 +244,6 @@ namespace IntegratedVision
                                               searchRegion.Region.Height);
 
                     modelRegion.Region.Location = location;
-                }
-
-                // Width and height are clamped only for a plain rectangle; a rotated or curved
-                // model's bounding box differs from its width and height.
-                if ((modelRegion.Region.Angle == .0) && (modelRegion.Region.Curve == .0))
-                {
-                    modelRegion.Region.Width = Math.Min(modelRegion.Region.Width, searchRegion.Region.Width);
-                    modelRegion.Region.Height =
-                        Math.Min(modelRegion.Region.Height, searchRegion.Region.Height);
                 }
             }
         }
