@@ -39,15 +39,15 @@ namespace IntegratedVision
                 // Both looping location and plain location support are required, and the snippet
                 // must exist. Without composite support SnippetFile is empty, so this depends on
                 // how SnippetFileExists treats an empty path.
-                var zero =
+                var loopingSupported =
                     EZSystem?.InSight?.Sensor?
                     .SupportsTool(CvsSupportedTools.LocateLooping) == true;
 
-                var one =
+                var locatedSupported =
                     EZSystem?.InSight?.Sensor?
                     .SupportsTool(CvsSupportedTools.Located) == true;
 
-                return zero && one && SnippetFileExists(SnippetFile);
+                return loopingSupported && locatedSupported && SnippetFileExists(SnippetFile);
             }
         }
 
